@@ -40,7 +40,7 @@ public class pickUpItem : MonoBehaviour {
 	}
 	
 	
-	 void OntriggerExit () {
+	 void OnTriggerExit () {
 		isOnTrigger= false;
 	}
 	
@@ -80,7 +80,8 @@ public class pickUpItem : MonoBehaviour {
 	
 	
 	void Update () {
-		if( isOnTrigger && firstTime){
+		// Once the item is taken the label's fade runs to its end, inside the trigger or not.
+		if( (isOnTrigger || destroyed) && firstTime){
 			// bugFix makes the pickup happen only once even if Use stays held over several frames.
 			if(bugFix)
 			 {
