@@ -52,6 +52,7 @@ public class PlaceDiamondA : MonoBehaviour {
 			isEventMode = true;
 			firstTime = false;
 			myAudio.Play();
+			telescript.StartEvent();
 			myDiamond.renderer.enabled = true;
 		}
 		
