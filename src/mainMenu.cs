@@ -129,6 +129,11 @@ private bool goSettings;
 					klickSound.Play();
 					Application.Quit();
 				}
+				if (GUI.Button (new Rect((Screen.width/12)*5, Screen.height * 0.85f, Screen.width/6,60), "Mouse")) {
+					ReadMySetting();
+					windowMode = 1;
+					klickSound.Play();
+				}
 				
 			break;
 			
@@ -136,8 +141,6 @@ private bool goSettings;
 			// Settings Menu
 				GUI.skin = secondSkin;
 			
-			// Case 1 is reached only if windowMode is set to 1 somewhere else; no button here sets
-			// it.
 			if(GUI.Button(new Rect( Screen.width/2-100, (Screen.height/36) *14,200, 40),isMouseInvert_str)){
 				ChangeMouseInvert();
 				klickSound.Play();
