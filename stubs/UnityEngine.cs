@@ -227,7 +227,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input {
 		// host: keys down in this frame only, and virtual buttons held until released
