@@ -72,6 +72,7 @@ public class Host {
 		}
 		GUI.click = null;
 		Input.keysDown.Clear();
+		Input.buttonsDown.Clear();
 		foreach (Object gone in Object.toDestroy) {
 			scene.Remove(gone as GameObject);
 		}
@@ -105,7 +106,9 @@ public class Host {
 					Frame();
 					break;
 				case "hold":
-					Input.buttons.Add(words[1]);
+					if (Input.buttons.Add(words[1])) {
+						Input.buttonsDown.Add(words[1]);
+					}
 					break;
 				case "release":
 					Input.buttons.Remove(words[1]);

@@ -116,7 +116,7 @@ private bool isLampMove;
 			}
 		}
 		// Resetting waitTime makes the next step wait a full interval after the jump sound.
-		if (playerController.isGrounded && Input.GetButton("Jump")) {
+		if (playerController.isGrounded && Input.GetButtonDown("Jump")) {
 		waitTime = 0f;
 		//walkSoundMode = 0 --> auf Gras, walkSoundMode = 1 --> auf Holz, walkSoundMode = 2 --> auf Wasser
 						//Gras

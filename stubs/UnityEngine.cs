@@ -230,8 +230,9 @@ namespace UnityEngine {
 	public enum KeyCode { Escape }
 
 	public static class Input {
-		// host: keys down in this frame only, and virtual buttons held until released
+		// host: keys and virtual buttons down in this frame only, and virtual buttons held until released
 		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+		public static readonly HashSet<string> buttonsDown = new HashSet<string>();
 		public static readonly HashSet<string> buttons = new HashSet<string>();
 
 		public static bool GetKeyDown (KeyCode key) {
@@ -240,6 +241,10 @@ namespace UnityEngine {
 
 		public static bool GetButton (string buttonName) {
 			return buttons.Contains(buttonName);
+		}
+
+		public static bool GetButtonDown (string buttonName) {
+			return buttonsDown.Contains(buttonName);
 		}
 	}
 
