@@ -97,15 +97,15 @@ private bool isLampMove;
 						if(walkSoundMode == 0) {
 						// Random.Range with ints excludes the upper bound, so every clip can be
 						// picked; an empty array would throw here.
-						laufen.clip = walkingSound[UnityEngine.Random.Range(0,walkingSound.Length)];
+						laufen.clip = walkingSound[Random.Range(0,walkingSound.Length)];
 						}
 						//Holz
 						else if (walkSoundMode == 1) {
-						laufen.clip = walkingWoodSound[UnityEngine.Random.Range(0,walkingWoodSound.Length)];
+						laufen.clip = walkingWoodSound[Random.Range(0,walkingWoodSound.Length)];
 						}
 						//Wasser
 						else if (walkSoundMode == 2) {
-						laufen.clip = walkingWaterSound[UnityEngine.Random.Range(0,walkingWaterSound.Length)];
+						laufen.clip = walkingWaterSound[Random.Range(0,walkingWaterSound.Length)];
 						}
 						
 						laufen.Play();
@@ -121,15 +121,15 @@ private bool isLampMove;
 		//walkSoundMode = 0 --> auf Gras, walkSoundMode = 1 --> auf Holz, walkSoundMode = 2 --> auf Wasser
 						//Gras
 						if(walkSoundMode == 0) {
-						laufen.clip = walkingSound[UnityEngine.Random.Range(0,walkingSound.Length)];
+						laufen.clip = walkingSound[Random.Range(0,walkingSound.Length)];
 						}
 						//Holz
 						else if (walkSoundMode == 1) {
-						laufen.clip = walkingWoodSound[UnityEngine.Random.Range(0,walkingWoodSound.Length)];
+						laufen.clip = walkingWoodSound[Random.Range(0,walkingWoodSound.Length)];
 						}
 						//Wasser
 						else if (walkSoundMode == 2) {
-						laufen.clip = walkingWaterSound[UnityEngine.Random.Range(0,walkingWaterSound.Length)];
+						laufen.clip = walkingWaterSound[Random.Range(0,walkingWaterSound.Length)];
 						}
 						
 						laufen.Play();
